@@ -25,6 +25,7 @@ public class MenuObject : MonoBehaviour
     public GameObject Rock;
     public GameObject Star;
     public GameObject Coin;
+    public GameObject OneUp;
 
     public GameObject Branch;
 
@@ -67,8 +68,8 @@ public class MenuObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Numbers map to Items.item order; 0 and anything unlisted hold nothing with the tag Untagged,
-    /// yet still show the sprite at that index.
+    /// Numbers map to Items.item order; anything unlisted holds nothing with the tag Untagged, yet
+    /// still shows the sprite at that index.
     /// </summary>
     public void SelectItem(int item)
     {
@@ -116,6 +117,10 @@ public class MenuObject : MonoBehaviour
         else if (item == 2)
         {
             localTag = "DeadGoomba";
+        }
+        else if (item == 0)
+        {
+            localTag = "OneUp";
         }else
         {
             localTag = "Untagged";
@@ -190,6 +195,10 @@ public class MenuObject : MonoBehaviour
         {
             tempItem = DeadGoomba;
         }
+        else if (localTag == "OneUp")
+        {
+            tempItem = OneUp;
+        }
         GameObject it = Instantiate(tempItem, hand.transform.position, Quaternion.identity);
 
         if(localTag == "PokeFull") {
@@ -205,7 +214,7 @@ public class MenuObject : MonoBehaviour
         {
             player.GetComponent<Mvt>().isFlip = !player.GetComponent<Mvt>().isFlip;
             player.GetComponent<SpriteRenderer>().flipX = !player.GetComponent<SpriteRenderer>().flipX;
-            player.GetComponent<Mvt>().handTransform.localPosition = new Vector3(-1 * player.GetComponent<Mvt>().handpos, player.GetComponent<Mvt>().handTransform.localPosition.y, 0);
+            player.GetComponent<Mvt>().handTransform.localPosition = new Vector3(-1 * player.GetComponent<Mvt>().handTransform.localPosition.x, player.GetComponent<Mvt>().handTransform.localPosition.y, 0);
         }
         // Speed grows with distance; a cursor 2 units from the hand gives a speed of 5.
         it.GetComponent<Rigidbody2D>().velocity = (cursor.transform.position - hand.transform.position) * force;
@@ -257,6 +266,10 @@ public class MenuObject : MonoBehaviour
         else if (localTag == "DeadGoomba")
         {
             tempItem = DeadGoomba;
+        }
+        else if (localTag == "OneUp")
+        {
+            tempItem = OneUp;
         }
         GameObject it = Instantiate(tempItem, hand.transform.position, Quaternion.identity);
 
