@@ -24,8 +24,8 @@ public static class Host
     static void Quit() => quit = true;
 
     /// <summary>
-    /// One command: "KEY[+KEY...] [N]" holds keys for N frames (1 by default) and lets them go in one
-    /// more frame, "mouse X Y" puts the
+    /// One command: "KEY[+KEY...] [N]" holds keys for N frames (1 by default), then lets them go (a
+    /// key still held from the command before is let go for a frame first), "mouse X Y" puts the
     /// mouse at a screen pixel, "wait N" runs N frames with no key, "look" prints the screen.
     /// </summary>
     public static void Run(string line, TextWriter output)
@@ -46,8 +46,8 @@ public static class Host
                 return;
         }
         KeyCode[] keys = words[0].Split('+').Select(k => Enum.Parse<KeyCode>(k, true)).ToArray();
+        if (keys.Any(Input.GetKey)) Frames(1);
         Frames(Count(1), keys);
-        Frames(1);
     }
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
