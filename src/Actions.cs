@@ -326,8 +326,8 @@ public class Actions : MonoBehaviour
     private void searchBush()
     {
         comments.displayComment(new List<string>(new string[] { "You found a stick!" }));
-        flagManager.changeConditionFlags(Conditions.Condition.Branch);
         menuObject.SelectItem(1);
+        flagManager.changeConditionFlags(Conditions.Condition.Branch);
     }
 
     private void addSearchBush()

@@ -129,7 +129,7 @@ public class FlagManager : MonoBehaviour
             {
                 situationFlags.Add(Situations.Situation.Flag);
             }
-            else if (go.tag == "Mod")
+            else if (go.tag == "Mob")
             {
                 situationFlags.Add(Situations.Situation.Mob);
             }
@@ -196,6 +196,14 @@ public class FlagManager : MonoBehaviour
             else if (go.tag == "Star")
             {
                 situationFlags.Add(Situations.Situation.Star);
+            }
+            else if (go.tag == "Wall")
+            {
+                situationFlags.Add(Situations.Situation.Wall);
+            }
+            else if (go.tag == "TiedMob")
+            {
+                situationFlags.Add(Situations.Situation.TiedMob);
             }
         }
     }

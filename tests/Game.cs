@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
 
 // The engine stand-in is one static world: tests take turns.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -46,6 +49,39 @@ static class Game
     {
         Player.transform.position = new Vector3(x, y, 0);
         Play("wait 3");
+    }
+
+    /// <summary>The open action menu's entries, top first.</summary>
+    public static List<string> Entries()
+    {
+        Transform panel = Scenes.choicePanel.transform;
+        return Enumerable.Range(0, panel.childCount).Select(i => panel.GetChild(i).GetComponent<Text>()).Where(t => t)
+            .OrderByDescending(t => t.transform.localPosition.y).Select(t => t.text).ToList();
+    }
+
+    /// <summary>Opens the action menu, moves the cursor down to the entry and runs it.</summary>
+    public static string Choose(string entry)
+    {
+        string said = Play("E");
+        int down = Entries().IndexOf(entry);
+        Assert.True(down >= 0, entry + " is not in: " + string.Join(", ", Entries()));
+        for (int i = 0; i < down; i++) said += Play("S");
+        return said + Play("E");
+    }
+
+    /// <summary>The comment shown, or null.</summary>
+    public static string Comment => Find("Comment Panel").activeSelf ? Get<Text>("Comment Text").text : null;
+
+    /// <summary>Reads the comment out: E until the panel hides, and returns its lines.</summary>
+    public static List<string> ReadComment()
+    {
+        var lines = new List<string>();
+        while (Comment != null)
+        {
+            lines.Add(Comment);
+            Play("E");
+        }
+        return lines;
     }
 
     /// <summary>A private field, read as the tests need to see what a script keeps.</summary>
