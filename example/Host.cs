@@ -17,7 +17,7 @@ public static class Host
         Application.quitting -= Quit;
         Application.quitting += Quit;
         quit = false;
-        Time.timeScale = 1f;
+        Engine.Reset();
         Engine.LoadScene(Scenes.Menu);
     }
 

@@ -51,6 +51,20 @@ static class Game
         Play("wait 3");
     }
 
+    /// <summary>Holds F with the mouse on this world point, and clicks.</summary>
+    public static string ThrowAt(float x, float y)
+    {
+        Vector3 eye = Find("Main Camera").transform.position;
+        return Play(FormattableString.Invariant($"mouse {640 + (x - eye.x) * 72} {360 + (y - eye.y) * 72}"), "F+Mouse0");
+    }
+
+    /// <summary>Walks to a pickup and takes it.</summary>
+    public static void Take(string pickup, string entry)
+    {
+        PutPlayer(Find(pickup).transform.position.x);
+        Choose(entry);
+    }
+
     /// <summary>The open action menu's entries, top first.</summary>
     public static List<string> Entries()
     {
