@@ -260,8 +260,8 @@ public static class Scenes
 
         // To the right, along the ground.
         Spot("Bush", "Bush", 3, 0.75f, 2, 1.5f);
-        Spot("Cloud", "Cloud", 6, 1.5f, 2, 1);
-        GameObject block = Spot("Block", "Block", 9, 3.5f, 1.5f, 1);
+        Spot("Cloud", "Cloud", 9, 1.5f, 2, 1);
+        GameObject block = Spot("Block", "Block", 6, 3.5f, 1.5f, 1);
         Box(block, 1, 1);
         block.GetComponent<BoxCollider2D>().offset = new Vector2(0, -2.5f);
         GameObject pipe = Spot("Pipe", "Pipe", 12, 1, 3, 2);

@@ -44,7 +44,7 @@ public class ActionsByObjectTests
     public void TheCloudIsEaten()
     {
         Game.Level();
-        Game.PutPlayer(6);
+        Game.PutPlayer(9);
         Game.Choose("Eat a bit of cloud");
         Assert.Equal(new[] { "It tastes atrocious!" }, Game.ReadComment());
     }
@@ -99,7 +99,7 @@ public class ActionsByObjectTests
         Game.Choose("Take the branch");
         Game.PutPlayer(18.8f);
         Assert.Contains("The stick breaks. What did you expect....", Game.Choose("Hit with the stick"));
-        Game.PutPlayer(9);
+        Game.PutPlayer(6);
         Game.Choose("Hit with the stick");
         Assert.Equal(new[] { "The stick breaks. What did you expect...." }, Game.ReadComment());
     }

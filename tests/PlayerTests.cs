@@ -67,7 +67,7 @@ public class PlayerTests
     {
         Game.Level();
         GameObject player = Game.Player;
-        Game.PutPlayer(9);
+        Game.PutPlayer(6);
         string said = Game.Play("UpArrow", "wait 30");
         Assert.Contains("(sound: headThump)", said);
         Assert.Contains("isDead", Animator.triggers);
