@@ -155,9 +155,8 @@ public class MenuObject : MonoBehaviour
 
     void throwItem()
     {
-        // Stays as a new empty object when the tag matches no prefab, so that object is cloned
-        // instead.
-        GameObject tempItem = new GameObject();
+        // Stays null when the tag matches no prefab, so nothing is thrown.
+        GameObject tempItem = null;
 
         if (localTag == "Flower")
         {
@@ -199,7 +198,7 @@ public class MenuObject : MonoBehaviour
         {
             tempItem = OneUp;
         }
-        GameObject it = Instantiate(tempItem, hand.transform.position, Quaternion.identity);
+        GameObject it = tempItem != null ? Instantiate(tempItem, hand.transform.position, Quaternion.identity) : null;
 
         if(localTag == "PokeFull") {
             it.tag = localTag;
@@ -217,7 +216,7 @@ public class MenuObject : MonoBehaviour
             player.GetComponent<Mvt>().handTransform.localPosition = new Vector3(-1 * player.GetComponent<Mvt>().handTransform.localPosition.x, player.GetComponent<Mvt>().handTransform.localPosition.y, 0);
         }
         // Speed grows with distance; a cursor 2 units from the hand gives a speed of 5.
-        it.GetComponent<Rigidbody2D>().velocity = (cursor.transform.position - hand.transform.position) * force;
+        if (it != null) it.GetComponent<Rigidbody2D>().velocity = (cursor.transform.position - hand.transform.position) * force;
         flagManager.gameObject.GetComponent<Animator>().SetTrigger("startThrowing");
         // After a throw the player is empty-handed, and menu conditions update to match.
         dropObject();
@@ -229,7 +228,7 @@ public class MenuObject : MonoBehaviour
     /// </summary>
     public void RealeaseItem()
     {
-        GameObject tempItem = new GameObject();
+        GameObject tempItem = null;
 
         if (localTag == "Flower")
         {
@@ -271,7 +270,7 @@ public class MenuObject : MonoBehaviour
         {
             tempItem = OneUp;
         }
-        GameObject it = Instantiate(tempItem, hand.transform.position, Quaternion.identity);
+        GameObject it = tempItem != null ? Instantiate(tempItem, hand.transform.position, Quaternion.identity) : null;
 
         if (localTag == "PokeFull")
         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -31,6 +32,14 @@ public class ItemTests
         Assert.Contains("startThrowing", Game.Get<Animator>("Player").triggers);
         Assert.Null(Scenes.heldItem.sprite);
         Assert.Equal(new Vector3(-200, -200, 0), Game.Find("Cursor").transform.position);
+
+        // An unlisted number holds nothing, yet shows its sprite: the throw still empties the hand.
+        MenuObject menuObject = Engine.Objects.Select(o => o.GetComponent<MenuObject>()).First(m => m);
+        Game.Field<List<Sprite>>(menuObject, "sprites").Add(new Sprite("Other"));
+        menuObject.SelectItem(11);
+        Assert.Equal("Other", Scenes.heldItem.sprite.name);
+        Assert.DoesNotContain("Exception", Game.ThrowAt(3, 2));
+        Assert.Null(Scenes.heldItem.sprite);
     }
 
     [Fact]
