@@ -387,6 +387,8 @@ public class Actions : MonoBehaviour
     private void tiedPad()
     {
         comments.displayComment(new List<string>(new string[] { "You untie the Goomba, and get your gamepad back." }));
+        menuObject.SelectItem(4);
+        flagManager.changeConditionFlags(Conditions.Condition.Gamepad);
     }
 
     private void addTiedPad()
