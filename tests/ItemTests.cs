@@ -34,7 +34,7 @@ public class ItemTests
         Assert.Equal(new Vector3(-200, -200, 0), Game.Find("Cursor").transform.position);
 
         // An unlisted number holds nothing, yet shows its sprite: the throw still empties the hand.
-        MenuObject menuObject = Engine.Objects.Select(o => o.GetComponent<MenuObject>()).First(m => m);
+        MenuObject menuObject = Game.Get<MenuObject>("Canvas");
         Game.Field<List<Sprite>>(menuObject, "sprites").Add(new Sprite("Other"));
         menuObject.SelectItem(11);
         Assert.Equal("Other", Scenes.heldItem.sprite.name);
