@@ -326,7 +326,7 @@ public class Actions : MonoBehaviour
     private void searchBush()
     {
         comments.displayComment(new List<string>(new string[] { "You found a stick!" }));
-        menuObject.SelectItem(1);
+        menuObject.SelectItem((int)Items.item.Branch);
         flagManager.changeConditionFlags(Conditions.Condition.Branch);
     }
 
@@ -387,7 +387,7 @@ public class Actions : MonoBehaviour
     private void tiedPad()
     {
         comments.displayComment(new List<string>(new string[] { "You untie the Goomba, and get your gamepad back." }));
-        menuObject.SelectItem(4);
+        menuObject.SelectItem((int)Items.item.Gamepad);
         flagManager.changeConditionFlags(Conditions.Condition.Gamepad);
     }
 
@@ -688,7 +688,7 @@ public class Actions : MonoBehaviour
     /// </summary>
     private void grabPad()
     {
-        menuObject.SelectItem(4);
+        menuObject.SelectItem((int)Items.item.Gamepad);
         flagManager.changeConditionFlags(Conditions.Condition.Gamepad);
         // This removes the overlapping object with this tag, so the grab cannot be repeated on the
         // same pickup.
@@ -702,7 +702,7 @@ public class Actions : MonoBehaviour
 
     private void grabOneUp()
     {
-        menuObject.SelectItem(0);
+        menuObject.SelectItem((int)Items.item.OneUp);
         flagManager.changeConditionFlags(Conditions.Condition.OneUp);
         flagManager.DestroyOverlap("OneUp");
     }
@@ -714,7 +714,7 @@ public class Actions : MonoBehaviour
 
     private void grabBranch()
     {
-        menuObject.SelectItem(1);
+        menuObject.SelectItem((int)Items.item.Branch);
         flagManager.changeConditionFlags(Conditions.Condition.Branch);
         flagManager.DestroyOverlap("Branch");
     }
@@ -726,7 +726,7 @@ public class Actions : MonoBehaviour
 
     private void grabDeadGoomba()
     {
-        menuObject.SelectItem(2);
+        menuObject.SelectItem((int)Items.item.DeadGoomba);
         flagManager.changeConditionFlags(Conditions.Condition.DeadGoomba);
         flagManager.DestroyOverlap("DeadGoomba");
     }
@@ -738,7 +738,7 @@ public class Actions : MonoBehaviour
 
     private void grabFlower()
     {
-        menuObject.SelectItem(3);
+        menuObject.SelectItem((int)Items.item.Flower);
         flagManager.changeConditionFlags(Conditions.Condition.Flower);
         flagManager.DestroyOverlap("Flower");
     }
@@ -750,7 +750,7 @@ public class Actions : MonoBehaviour
 
     private void grabMushroom()
     {
-        menuObject.SelectItem(5);
+        menuObject.SelectItem((int)Items.item.Shroom);
         flagManager.changeConditionFlags(Conditions.Condition.Shroom);
         flagManager.DestroyOverlap("Shroom");
     }
@@ -762,7 +762,7 @@ public class Actions : MonoBehaviour
 
     private void grabCoin()
     {
-        menuObject.SelectItem(6);
+        menuObject.SelectItem((int)Items.item.Coin);
         flagManager.changeConditionFlags(Conditions.Condition.Coin);
         flagManager.DestroyOverlap("Coin");
     }
@@ -774,7 +774,7 @@ public class Actions : MonoBehaviour
 
     private void grabPokeball()
     {
-        menuObject.SelectItem(7);
+        menuObject.SelectItem((int)Items.item.PokeEmpty);
         flagManager.changeConditionFlags(Conditions.Condition.PokeEmpty);
         flagManager.DestroyOverlap("PokeEmpty");
     }
@@ -786,7 +786,7 @@ public class Actions : MonoBehaviour
 
     private void grabPokeballFull()
     {
-        menuObject.SelectItem(8);
+        menuObject.SelectItem((int)Items.item.PokeFull);
         flagManager.changeConditionFlags(Conditions.Condition.PokeFull);
         flagManager.DestroyOverlap("PokeFull");
     }
@@ -798,7 +798,7 @@ public class Actions : MonoBehaviour
 
     private void grabRock()
     {
-        menuObject.SelectItem(9);
+        menuObject.SelectItem((int)Items.item.Rock);
         flagManager.changeConditionFlags(Conditions.Condition.Rock);
         flagManager.DestroyOverlap("Rock");
     }
@@ -810,7 +810,7 @@ public class Actions : MonoBehaviour
 
     private void grabStar()
     {
-        menuObject.SelectItem(10);
+        menuObject.SelectItem((int)Items.item.Star);
         flagManager.changeConditionFlags(Conditions.Condition.Star);
         flagManager.DestroyOverlap("Star");
     }
@@ -868,7 +868,7 @@ public class Actions : MonoBehaviour
     {
         ropeAnimator.SetTrigger("reset");
         ropeRenderer.enabled = false;
-        menuObject.SelectItem(4);
+        menuObject.SelectItem((int)Items.item.Gamepad);
         flagManager.changeConditionFlags(Conditions.Condition.Gamepad);
     }
 

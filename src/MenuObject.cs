@@ -39,7 +39,7 @@ public class MenuObject : MonoBehaviour
         defaultColor = image.color;
         alphaColor = new Color(defaultColor.r, defaultColor.g, defaultColor.b, 0f);
         // Starts holding index 4, the Pad, and needs sprites to have that entry.
-        SelectItem(4);
+        SelectItem((int)Items.item.Gamepad);
     }
 
     // Update is called once per frame
@@ -78,47 +78,47 @@ public class MenuObject : MonoBehaviour
             RealeaseItem();
         }
 
-        if (item == 3)
+        if (item == (int)Items.item.Flower)
         {
             localTag = "Flower";
         }
-        else if (item == 4)
+        else if (item == (int)Items.item.Gamepad)
         {
             localTag = "Pad";
         }
-        else if (item == 5)
+        else if (item == (int)Items.item.Shroom)
         {
             localTag = "Shroom";
         }
-        else if (item == 7)
+        else if (item == (int)Items.item.PokeEmpty)
         {
             localTag = "PokeEmpty";
         }
-        else if (item == 8)
+        else if (item == (int)Items.item.PokeFull)
         {
             localTag = "PokeFull";
         }
-        else if (item == 9)
+        else if (item == (int)Items.item.Rock)
         {
             localTag = "Rock";
         }
-        else if (item == 10)
+        else if (item == (int)Items.item.Star)
         {
             localTag = "Star";
         }
-        else if (item == 6)
+        else if (item == (int)Items.item.Coin)
         {
             localTag = "Coin";
         }
-        else if (item == 1)
+        else if (item == (int)Items.item.Branch)
         {
             localTag = "Branch";
         }
-        else if (item == 2)
+        else if (item == (int)Items.item.DeadGoomba)
         {
             localTag = "DeadGoomba";
         }
-        else if (item == 0)
+        else if (item == (int)Items.item.OneUp)
         {
             localTag = "OneUp";
         }else
