@@ -27,7 +27,7 @@ public class GrappleBox : MonoBehaviour
             spriteRenderer.enabled = true;
             // Taken out of overlap first so the menu's situation list does not hold a destroyed
             // object.
-            flagManager.RemoveOverlap((collision.gameObject));
+            flagManager.RemoveOverlap(collision.gameObject);
             Destroy(collision.gameObject);
             ropeAnimator.SetTrigger("down");
             start.SetActive(true);
